@@ -1,0 +1,89 @@
+using UnityEngine;
+
+/// <summary>
+/// Walks the path's child nodes in order; reaching the end costs the player a life.
+/// </summary>
+public class Enemy : MonoBehaviour
+{
+    public int moneyPerKill = 25;
+    public float health = 50f;
+    public float speed = 10f;
+    [HideInInspector]
+    public GameObject path;
+    Transform currentNode;
+    int currentNodeIndex = 0;
+
+    private void Awake()
+    {
+        if(path == null)
+        {
+            path = GameObject.FindGameObjectWithTag("Path");
+        }
+    }
+
+    public void TakeDamage (float amount)
+    {
+        // Any hit that brings health to zero or below kills and pays out.
+        health -= amount;
+        if (health <= 0f)
+        {
+            Die();
+        }
+    }
+
+    public void Die()
+    {
+        EconomyManager.instance.money += moneyPerKill;
+        Destroy(this.gameObject);
+    }
+
+    void getNextNode()
+    {
+        // Past the last node the enemy counts as let through and is removed.
+        if(currentNodeIndex >= path.transform.childCount)
+        {
+            //Reached final node
+            EconomyManager.instance.letEnemyThrough();
+            Destroy(this.gameObject);
+            return;
+        }
+        else
+        {
+            currentNode = path.transform.GetChild(currentNodeIndex);
+            currentNodeIndex++;
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (currentNode == null)
+        {
+            getNextNode();
+        }
+        // Destroy takes effect at frame end, so the rest of Update still runs this frame.
+        if(currentNodeIndex >= path.transform.childCount)
+        {
+            EconomyManager.instance.letEnemyThrough();
+            Destroy(this.gameObject);
+        }
+
+        //How far <speed> unit can travel this frame
+        float travelFloat = speed * Time.deltaTime;
+
+        Vector3 dir = currentNode.position - transform.localPosition; //direction the enemy has to go
+        // When the node is within this frame's step, it is cleared without moving and the next
+        // node is picked on the next frame.
+        if (dir.magnitude <= travelFloat)
+        {
+            currentNode = null;
+            return;
+        }
+        transform.Translate(dir.normalized * travelFloat, Space.World);
+
+        Quaternion lookRotation = Quaternion.LookRotation(dir);
+        transform.rotation = Quaternion.Lerp(transform.rotation, lookRotation, 3f * Time.deltaTime);
+
+        float distanceToNode = Vector3.Distance(transform.position, currentNode.position);
+    }
+}
