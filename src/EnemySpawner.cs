@@ -53,8 +53,7 @@ public class EnemySpawner : MonoBehaviour
 
         //Spawns Waves
         wave = 0;
-        // Stops at Length - 1, so the last entry in waves is never spawned.
-        while (wave < waves.Length - 1)
+        while (wave < waves.Length)
         {
             for (int x = 0; x < waves[wave].enemyAmount; x++)
             {

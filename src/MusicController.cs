@@ -33,7 +33,7 @@ public class MusicController : MonoBehaviour
         source.clip = tracks[0];
         source.Play();
         lastPlayedTrack = 0;
-        StartCoroutine(WaitForEndOfTrack(tracks[0]));
+        StartCoroutine("WaitForEndOfTrack", tracks[0]);
     }
 
     private void PlayNextTrack()
@@ -52,7 +52,7 @@ public class MusicController : MonoBehaviour
         source.Play();
 
         lastPlayedTrack = index;
-        StartCoroutine(WaitForEndOfTrack(tracks[index]));
+        StartCoroutine("WaitForEndOfTrack", tracks[index]);
     }
 
     IEnumerator WaitForEndOfTrack(AudioClip track)
@@ -81,8 +81,7 @@ public class MusicController : MonoBehaviour
                 PlayNextTrack();
                 return;
             }
-            // Stopping a coroutine by string only affects ones started by string name; these are
-            // started from the IEnumerator.
+            // Stopping a coroutine by string only affects ones started by string name, as these are.
             StopCoroutine("WaitForEndOfTrack");
             return;
         }

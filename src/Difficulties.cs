@@ -1,0 +1,4 @@
+public enum Difficulties
+{
+    EASY, NORMAL, HARD
+}

@@ -1,0 +1,4 @@
+public enum ProjectileType
+{
+    BULLET, ARROW, ROCKET
+}

@@ -1,0 +1,4 @@
+public enum Purchases
+{
+    ARROWS, ROCKETS, SEMIBURST, BURST, PISTOL_CAP, PISTOL_DMG, PISTOL_AUTO
+}

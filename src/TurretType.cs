@@ -1,0 +1,4 @@
+public enum TurretType
+{
+    SHOT, SHOT_AND_BURST, BURST
+}

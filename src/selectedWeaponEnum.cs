@@ -1,0 +1,4 @@
+public enum selectedWeaponEnum
+{
+    TURRET_TOOL, BOOMERANG, BUILD_TOOL, GUN
+}
