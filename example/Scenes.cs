@@ -94,7 +94,7 @@ public static class Scenes
         GameObject music = Make("Music");
         music.AddComponent<AudioSource>();
         MusicController musicController = music.AddComponent<MusicController>();
-        musicController.tracks = Clips("Track", 3, 30f);
+        musicController.tracks = Clips("Track", 3, 10f);
         musicController.TimeBetweenSongs = 2;
 
         GameObject panel = Make("Pause Panel");
