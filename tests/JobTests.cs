@@ -237,9 +237,10 @@ public class JobTests
         }
         Assert.Equal(1000 - 150 - 700, EconomyManager.instance.money);
         Assert.Empty(Game.All<ShopItem>());
-        TurretScript turret = Game.All<TurretScript>()[0];
-        Assert.Equal(ProjectileType.ROCKET, turret.projectileType);
-        Assert.Equal(TurretType.BURST, turret.turretType);
+        EconomyManager.instance.money = 1000;
+        Game.Play("key Alpha3", "look -36 0", "key Mouse0", "wait 2");
+        Assert.Equal(2, Game.All<TurretScript>().Length);
+        Assert.All(Game.All<TurretScript>(), turret => Assert.Equal((ProjectileType.ROCKET, TurretType.BURST), (turret.projectileType, turret.turretType)));
         Assert.Equal(21f, shoot_reload.instance.bulletsPerMag);
         Assert.Equal(23f, shoot_reload.instance.damage);
         Assert.True(shoot_reload.instance.fullAuto);
@@ -300,14 +301,14 @@ public class JobTests
     }
 
     [Fact]
-    public void TheVoidDestroysWhatFallsIntoIt()
+    public void TheVoidDestroysWhatEntersIt()
     {
         Game.Level();
-        GameObject crate = new GameObject("Crate");
-        crate.transform.position = new Vector3(0, -30, 0);
-        crate.AddComponent<Collider>();
-        crate.AddComponent<Rigidbody>();
-        Game.Until(() => crate == null, 5f);
+        Game.Play("key Alpha3", "look -9 0", "key Mouse0", "look 9 0", "key Alpha1", "key D 201", "look 0 -18", "key Mouse0");
+        Assert.Equal(GameObject.Find("The Void").transform, Game.All<TurretScript>()[0].mainTarget);
+        Game.Until(() => Game.All<BulletScript>().Any());
+        BulletScript shell = Game.All<BulletScript>()[0];
+        Game.Until(() => shell == null, 3f);
     }
 
     [Fact]
