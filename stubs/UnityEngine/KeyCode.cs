@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Space, LeftShift, Escape, Alpha1, Alpha2, Alpha3, Alpha4, A, D, E, K, R, S, U, W, Y,
-        UpArrow, DownArrow, LeftArrow, RightArrow, Mouse0, Mouse1, Mouse2
+        Space, LeftShift, Escape, Alpha1, Alpha2, Alpha3, Alpha4, A, D, E, K, R, S, U, W, Y,
+        UpArrow, DownArrow, LeftArrow, RightArrow, Mouse0, Mouse1
     }
 }
