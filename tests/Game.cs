@@ -26,20 +26,21 @@ public static class Game
     /// <summary>Plays frame by frame until the condition holds (or the seconds run out) and returns what was seen and heard.</summary>
     public static string Until(Func<bool> condition, float seconds = 40f)
     {
-        var output = new StringBuilder();
-        for (int frame = 0; frame < seconds * 60 && !condition(); frame++)
-        {
-            output.Append(Host.Run("wait 0.01"));
-        }
+        string output = Frames(condition, seconds);
         Assert.True(condition(), "timed out: " + output);
-        return output.ToString();
+        return output;
     }
 
     /// <summary>Plays that long and returns what was seen and heard, frame by frame.</summary>
     public static string Watch(float seconds)
     {
+        return Frames(() => false, seconds);
+    }
+
+    static string Frames(Func<bool> done, float seconds)
+    {
         var output = new StringBuilder();
-        for (int frame = 0; frame < seconds * 60; frame++)
+        for (int frame = 0; frame < seconds * 60 && !done(); frame++)
         {
             output.Append(Host.Run("wait 0.01"));
         }

@@ -170,7 +170,7 @@ public class JobTests
         EconomyManager.instance.money = 1000;
         Game.Play("key Alpha3", "look -9 0", "key Mouse0", "look 36 0", "key E");
         Game.Until(() => Game.All<StaticArrow>().Any(a => a.transform.parent != null));
-        Assert.True(Game.All<Enemy>().Any(e => e.health < 50));
+        Assert.Contains(Game.All<Enemy>(), e => e.health < 50);
         Game.Play("look 3 0", "key E");
         string seen = Game.Until(() => GameObject.Find("Explosion(Clone)") != null, 20f);
         Assert.Contains("play Explosion", seen);

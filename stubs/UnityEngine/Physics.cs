@@ -14,9 +14,9 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static Collider pointed;
 
-        internal static List<Collider> Colliders()
+        internal static Collider[] Colliders()
         {
-            return Engine.Scene().SelectMany(g => g.components.OfType<Collider>()).ToList();
+            return Object.FindObjectsOfType<Collider>();
         }
 
         /// <summary>True when the boxes overlap on every axis but the one skipped (-1 skips none).</summary>
@@ -93,7 +93,7 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            foreach (Rigidbody body in Engine.Scene().SelectMany(g => g.components.OfType<Rigidbody>()).Where(b => !b.isKinematic))
+            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>().Where(b => !b.isKinematic))
             {
                 if (body.useGravity)
                 {
@@ -101,11 +101,11 @@ namespace UnityEngine
                 }
                 body.transform.position += body.velocity * Time.deltaTime;
             }
-            List<Collider> all = Colliders();
+            Collider[] all = Colliders();
             var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < all.Count; i++)
+            for (int i = 0; i < all.Length; i++)
             {
-                for (int j = i + 1; j < all.Count; j++)
+                for (int j = i + 1; j < all.Length; j++)
                 {
                     Collider a = all[i], b = all[j];
                     if ((a.isTrigger || b.isTrigger) && (IsBody(a) || IsBody(b)) && Overlaps(a, b))
