@@ -23,9 +23,10 @@ public class Enemy : MonoBehaviour
 
     public void TakeDamage (float amount)
     {
-        // Any hit that brings health to zero or below kills and pays out.
+        // Only the hit that brings health to zero or below kills and pays out.
+        bool alive = health > 0f;
         health -= amount;
-        if (health <= 0f)
+        if (alive && health <= 0f)
         {
             Die();
         }
@@ -61,11 +62,11 @@ public class Enemy : MonoBehaviour
         {
             getNextNode();
         }
-        // Destroy takes effect at frame end, so the rest of Update still runs this frame.
-        if(currentNodeIndex >= path.transform.childCount)
+        // Past the last node getNextNode has destroyed the enemy, which takes effect at frame end,
+        // so the rest of Update is skipped.
+        if(currentNode == null)
         {
-            EconomyManager.instance.letEnemyThrough();
-            Destroy(this.gameObject);
+            return;
         }
 
         //How far <speed> unit can travel this frame

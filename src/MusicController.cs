@@ -78,7 +78,13 @@ public class MusicController : MonoBehaviour
         {
             if(!GameManager.instance.isPaused)
             {
-                PlayNextTrack();
+                // A track resumed from pause plays on with its own wait; with none playing, the
+                // old wait is stopped before the next track starts its own.
+                if(!source.isPlaying)
+                {
+                    StopCoroutine("WaitForEndOfTrack");
+                    PlayNextTrack();
+                }
                 return;
             }
             // Stopping a coroutine by string only affects ones started by string name, as these are.

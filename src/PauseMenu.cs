@@ -47,8 +47,8 @@ public class PauseMenu : MonoBehaviour
         UIHolder.SetActive(true);
         pauseMenuPanel.SetActive(false);
 
-        // Unpause runs before ToggleMusic, which may then start a new random track instead of the
-        // resumed one.
+        // Unpause runs before ToggleMusic, which starts a new track only if none is playing, as when
+        // music was turned on in the pause menu.
         MusicController.instance.UnpauseCurrentTrack();
 
         // isPaused must be false before ToggleMusic, which checks it to decide whether to start a

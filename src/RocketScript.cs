@@ -52,9 +52,9 @@ public class RocketScript : MonoBehaviour
                 {
                     float distance = Vector3.Distance(transform.position, nearByObject.transform.position);
 
-                    // Damage scales up with distance: an enemy 5 units away takes the full 30, one
+                    // Damage falls with distance: an enemy at the centre takes the full 30, one
                     // 2.5 units away takes 15.
-                    enemy.TakeDamage(damage * (distance/5));
+                    enemy.TakeDamage(damage * (1 - distance/5));
                 }
             }
             //Instantiate explosion

@@ -6,8 +6,7 @@ public class TurretBaseScript : MonoBehaviour
 
     private void Update()
     {
-        // Copies only the barrel's quaternion y component, not a full yaw angle, keeping the
-        // base's own x, z and w.
-        transform.rotation = new Quaternion(transform.rotation.x, turretBarrel.rotation.y, transform.rotation.z, transform.rotation.w);   
+        // Takes the barrel's yaw, keeping the base's own pitch and roll.
+        transform.rotation = Quaternion.Euler(transform.rotation.eulerAngles.x, turretBarrel.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);   
     }
 }

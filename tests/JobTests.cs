@@ -115,7 +115,9 @@ public class JobTests
         Game.Watch(4.5f);
         Assert.Equal(-6f, enemy.transform.position.x, 0);
         Assert.Equal(20f, enemy.transform.position.z, 2);
-        Game.Until(() => enemy == null, 10f);
+        Game.Until(() => enemy == null || enemy.transform.position.x > 23.5f, 10f);
+        Assert.Equal(15, EconomyManager.instance.lives);
+        Game.Until(() => enemy == null, 1f);
         Assert.Equal(14, EconomyManager.instance.lives);
     }
 
@@ -160,23 +162,27 @@ public class JobTests
         Assert.Equal(Game.All<Enemy>()[0].transform, turret.target);
         Vector3 away = (turret.transform.position - turret.target.position).normalized;
         Assert.True(Vector3.Scale(away, turret.transform.forward).magnitude > 0.5f);
-        Assert.InRange(turret.transform.rotation.y - Game.All<TurretBaseScript>()[0].transform.rotation.y, -0.02f, 0.02f);
+        Assert.Equal(turret.transform.rotation.eulerAngles.y, Game.All<TurretBaseScript>()[0].transform.rotation.eulerAngles.y, 0);
     }
 
     [Fact]
     public void ProjectilesHitDamageStickAndExplode()
     {
         Game.Level();
-        EconomyManager.instance.money = 1000;
-        Game.Play("key Alpha3", "look -9 0", "key Mouse0", "look 36 0", "key E");
-        Game.Until(() => Game.All<StaticArrow>().Any(a => a.transform.parent != null));
-        Assert.Contains(Game.All<Enemy>(), e => e.health < 50);
-        Game.Play("look 3 0", "key E");
-        string seen = Game.Until(() => GameObject.Find("Explosion(Clone)") != null, 20f);
-        Assert.Contains("play Explosion", seen);
+        Enemy first = null;
+        Game.Until(() => (first = Game.All<Enemy>().FirstOrDefault()) != null);
+        Object.Instantiate(BuildTool.instance.turretPrefab.GetComponentInChildren<TurretScript>().rocketPrefab, first.transform.position + Vector3.right * 3, Quaternion.LookRotation(-Vector3.right));
+        Assert.Contains("play Explosion", Game.Play("wait 0.1"));
+        Assert.InRange(first.health, 20f, 35f);
         GameObject explosion = GameObject.Find("Explosion(Clone)");
         Game.Watch(5f);
         Assert.True(explosion == null);
+        EconomyManager.instance.money = 1000;
+        Game.Play("key Alpha3", "look -9 0", "key Mouse0", "look 36 0", "key E");
+        Game.Until(() => Game.All<StaticArrow>().Any(a => a.transform.parent != null));
+        Assert.Contains(Game.All<Enemy>(), e => e != first && e.health < 50);
+        Game.Play("look 3 0", "key E");
+        Assert.Contains("play Explosion", Game.Until(() => GameObject.Find("Explosion(Clone)") != null, 20f));
     }
 
     [Fact]
@@ -257,11 +263,12 @@ public class JobTests
         Assert.Contains("pause Track 1", seen);
         Assert.Contains("[Resume] [Resume]", seen);
         Assert.False(GameObject.Find("Hotbar") != null);
-        Game.Play("click Resume");
+        Assert.DoesNotContain("play Track", Game.Play("click Resume"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Contains("[Paused] Paused", Game.Play("key Escape"));
         Game.Play("click Music", "key Escape");
         Assert.DoesNotContain("play Track", Game.Watch(15f));
+        Assert.Contains("play Track", Game.Play("key Escape", "click Music", "key Escape"));
         Assert.Contains("scene 2", Game.Play("key Escape", "click Restart"));
         Assert.Contains("scene 0", Game.Play("key Escape", "click MainMenu"));
         Assert.Equal(1f, Time.timeScale);

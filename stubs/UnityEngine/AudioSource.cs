@@ -1,11 +1,13 @@
 // Stand-in for the Unity engine, not the engine: plays nothing; each sound started, paused or
-// stopped is reported to the host.
+// stopped is reported to the host. A clip counts as playing until it is paused or stopped.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         bool playing, paused;
+
+        public bool isPlaying => playing;
 
         public void Play()
         {
