@@ -29,7 +29,7 @@ public class ArrowScript : MonoBehaviour
             // Objects on layer 10 get a free-standing arrow instead of one parented to them.
             if (other.gameObject.layer != 10)
             {
-                GameObject gO = Instantiate(staticArrow, transform.position, transform.rotation, other.transform) as GameObject;
+                GameObject gO = Instantiate(staticArrow, transform.position, transform.rotation, other.transform);
                 //Fix child scale
                 Vector3 currentScale = gO.transform.localScale;
                 // Divides out the parent's scale so the child keeps its world size, e.g. a parent
@@ -42,7 +42,7 @@ public class ArrowScript : MonoBehaviour
             }
             else
             {
-                GameObject gOThing = Instantiate(staticArrow, transform.position, transform.rotation) as GameObject;
+                Instantiate(staticArrow, transform.position, transform.rotation);
             }
 
             Destroy(this.gameObject);

@@ -84,7 +84,5 @@ public class Enemy : MonoBehaviour
 
         Quaternion lookRotation = Quaternion.LookRotation(dir);
         transform.rotation = Quaternion.Lerp(transform.rotation, lookRotation, 3f * Time.deltaTime);
-
-        float distanceToNode = Vector3.Distance(transform.position, currentNode.position);
     }
 }

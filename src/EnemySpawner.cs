@@ -57,7 +57,7 @@ public class EnemySpawner : MonoBehaviour
         {
             for (int x = 0; x < waves[wave].enemyAmount; x++)
             {
-                GameObject enemy = Instantiate(waves[wave].enemyPrefab, transform.position, Quaternion.identity) as GameObject;
+                GameObject enemy = Instantiate(waves[wave].enemyPrefab, transform.position, Quaternion.identity);
                 enemy.GetComponent<Enemy>().path = enemyPathRootGO;
                 // Scales each enemy's prefab health with GameManager's factors; the health factor
                 // fields here are not used.

@@ -71,15 +71,15 @@ public class GameManager : MonoBehaviour
     {
         if(difficulty == 0)
         {
-            return number *= EasyScaleFactor;
+            return number * EasyScaleFactor;
         }
         else if(difficulty == 1)
         {
-            return number *= NormalScaleFactor;
+            return number * NormalScaleFactor;
         }
         else if(difficulty == 2)
         {
-            return number *= HardScaleFactor;
+            return number * HardScaleFactor;
         }
         else
         {
@@ -93,16 +93,16 @@ public class GameManager : MonoBehaviour
         int difficulty = PlayerPrefs.GetInt("difficulty");
         if(difficulty == 0)
         {
-            return Mathf.RoundToInt(number *= EasyScaleFactor);
+            return Mathf.RoundToInt(number * EasyScaleFactor);
         }
         else if (difficulty == 1)
         {
             // RoundToInt rounds halves to even, so 37.5 gives 38 and 12.5 gives 12.
-            return Mathf.RoundToInt(number *= NormalScaleFactor);
+            return Mathf.RoundToInt(number * NormalScaleFactor);
         }
         else if (difficulty == 2)
         {
-            return Mathf.RoundToInt(number *= HardScaleFactor);
+            return Mathf.RoundToInt(number * HardScaleFactor);
         }
         else
         {
@@ -119,7 +119,6 @@ public class GameManager : MonoBehaviour
         }
 
         // Three turrets at 25 each on easy add 75 to the base cost.
-        float scale = turrets.Count * costIncreasePerTurret;
-        BuildTool.instance.turretCost = Mathf.RoundToInt(scale) + defaultTurretCost;
+        BuildTool.instance.turretCost = turrets.Count * costIncreasePerTurret + defaultTurretCost;
     }
 }

@@ -24,7 +24,7 @@ public class Interaction : MonoBehaviour
             if(Physics.Raycast(interactFrom.transform.position, interactFrom.transform.forward, out rayHit, interactRange))
             {
                 // Anything tagged "Shop Item" must have a ShopItem component.
-                if(rayHit.collider.tag == ("Shop Item"))
+                if(rayHit.collider.tag == "Shop Item")
                 {
                     rayHit.collider.GetComponent<ShopItem>().AttemptPurchase();
                 }

@@ -14,14 +14,14 @@ public class MainMenuScript : MonoBehaviour
     {
         // Dropdown order must match the Difficulties values.
         difficulty = (Difficulties)difficultyDropdown.value;
-        PlayerPrefs.SetInt("difficulty", ((int)difficulty));
+        PlayerPrefs.SetInt("difficulty", (int)difficulty);
         SceneManager.LoadScene(2); //loads the first map
     }
 
     public void LoadInstructions()
     {
         difficulty = (Difficulties)difficultyDropdown.value;
-        PlayerPrefs.SetInt("difficulty", ((int)difficulty));
+        PlayerPrefs.SetInt("difficulty", (int)difficulty);
         // Scene 1 is the instructions; the difficulty is saved first so it carries over.
         SceneManager.LoadScene(1);
     }
