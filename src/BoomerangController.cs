@@ -26,7 +26,7 @@ public class BoomerangController : MonoBehaviour
         if(Input.GetMouseButtonDown(0) 
             && gm.boomerangUnlocked 
             && !gm.boomerangThrown 
-            && gm.selectedWeapon == 1)
+            && gm.selectedWeapon == (int)selectedWeaponEnum.BOOMERANG)
         {
             RaycastHit hit;
             // Nothing is thrown if the ray hits nothing within range.

@@ -29,7 +29,7 @@ public class BuildPlot : MonoBehaviour
     //Animation functions
     private void OnMouseEnter()
     {
-        if(GameManager.instance.selectedWeapon == 2)
+        if(GameManager.instance.selectedWeapon == (int)selectedWeaponEnum.BUILD_TOOL)
         {
             // Only highlights when the player is within the build tool's range.
             if (Vector3.Distance(transform.position, playerMovementScript.instance.gameObject.transform.position) <= BuildTool.instance.targetingRange)
@@ -50,7 +50,7 @@ public class BuildPlot : MonoBehaviour
         {
             Destroy(hologramTurret);
         }
-        if(GameManager.instance.selectedWeapon == 2)
+        if(GameManager.instance.selectedWeapon == (int)selectedWeaponEnum.BUILD_TOOL)
         {
             AudioManager.instance.playCategoryAtPos(AudioCategory.CLICK_EXIT, transform.position);
         }

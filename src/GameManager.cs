@@ -69,15 +69,15 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public float ScaleToDifficulty(float number)
     {
-        if(difficulty == 0)
+        if(difficulty == (int)Difficulties.EASY)
         {
             return number * EasyScaleFactor;
         }
-        else if(difficulty == 1)
+        else if(difficulty == (int)Difficulties.NORMAL)
         {
             return number * NormalScaleFactor;
         }
-        else if(difficulty == 2)
+        else if(difficulty == (int)Difficulties.HARD)
         {
             return number * HardScaleFactor;
         }
@@ -91,16 +91,16 @@ public class GameManager : MonoBehaviour
     {
         // Re-reads PlayerPrefs so it works before this object's Awake has set difficulty.
         int difficulty = PlayerPrefs.GetInt("difficulty");
-        if(difficulty == 0)
+        if(difficulty == (int)Difficulties.EASY)
         {
             return Mathf.RoundToInt(number * EasyScaleFactor);
         }
-        else if (difficulty == 1)
+        else if (difficulty == (int)Difficulties.NORMAL)
         {
             // RoundToInt rounds halves to even, so 37.5 gives 38 and 12.5 gives 12.
             return Mathf.RoundToInt(number * NormalScaleFactor);
         }
-        else if (difficulty == 2)
+        else if (difficulty == (int)Difficulties.HARD)
         {
             return Mathf.RoundToInt(number * HardScaleFactor);
         }
