@@ -29,16 +29,16 @@ public class ArrowScript : MonoBehaviour
             // Objects on layer 10 get a free-standing arrow instead of one parented to them.
             if (other.gameObject.layer != 10)
             {
-                GameObject gO = Instantiate(staticArrow, transform.position, transform.rotation, other.transform);
+                GameObject stuckArrow = Instantiate(staticArrow, transform.position, transform.rotation, other.transform);
                 //Fix child scale
-                Vector3 currentScale = gO.transform.localScale;
+                Vector3 currentScale = stuckArrow.transform.localScale;
                 // Divides out the parent's scale so the child keeps its world size, e.g. a parent
                 // scaled 2 would otherwise double the arrow.
-                currentScale.x /= gO.transform.parent.localScale.x;
-                currentScale.y /= gO.transform.parent.localScale.y;
-                currentScale.z /= gO.transform.parent.localScale.z;
-                gO.transform.parent = other.transform;
-                gO.transform.localScale = currentScale;
+                currentScale.x /= stuckArrow.transform.parent.localScale.x;
+                currentScale.y /= stuckArrow.transform.parent.localScale.y;
+                currentScale.z /= stuckArrow.transform.parent.localScale.z;
+                stuckArrow.transform.parent = other.transform;
+                stuckArrow.transform.localScale = currentScale;
             }
             else
             {

@@ -55,12 +55,12 @@ public class BoomerangController : MonoBehaviour
         //throw boomerang
         GameObject boomerang = Instantiate(boomerangPrefab, interactFrom.transform.position, Quaternion.identity);
         boomerang.GetComponent<Boomerang>().setTarget(hit.point);
-        RaycastHit downReach;
+        RaycastHit aimHit;
         // Re-aims with a fresh raycast after the wind-up, since the player may have turned; falls
         // back to the first hit point.
-        if(Physics.Raycast(interactFrom.transform.position, interactFrom.transform.forward, out downReach, boomerangThrowRange))
+        if(Physics.Raycast(interactFrom.transform.position, interactFrom.transform.forward, out aimHit, boomerangThrowRange))
         {
-            boomerang.GetComponent<Boomerang>().setTarget(downReach.point);
+            boomerang.GetComponent<Boomerang>().setTarget(aimHit.point);
         }
         boomerang.GetComponent<Boomerang>().ThrowOut();
         instantiatedBoomerang = boomerang;

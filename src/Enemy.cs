@@ -70,17 +70,17 @@ public class Enemy : MonoBehaviour
         }
 
         //How far <speed> unit can travel this frame
-        float travelFloat = speed * Time.deltaTime;
+        float travelDistance = speed * Time.deltaTime;
 
         Vector3 dir = currentNode.position - transform.localPosition; //direction the enemy has to go
         // When the node is within this frame's step, it is cleared without moving and the next
         // node is picked on the next frame.
-        if (dir.magnitude <= travelFloat)
+        if (dir.magnitude <= travelDistance)
         {
             currentNode = null;
             return;
         }
-        transform.Translate(dir.normalized * travelFloat, Space.World);
+        transform.Translate(dir.normalized * travelDistance, Space.World);
 
         Quaternion lookRotation = Quaternion.LookRotation(dir);
         transform.rotation = Quaternion.Lerp(transform.rotation, lookRotation, 3f * Time.deltaTime);
