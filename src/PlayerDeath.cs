@@ -48,8 +48,8 @@ public class PlayerDeath : MonoBehaviour
     }
 
     /// <summary>
-    /// Raises bloom intensity by 0.8 every 0.02 s, 400 times: about 320 added over roughly 8
-    /// seconds.
+    /// Raises bloom intensity by 0.8, 400 times: about 320 added. Each 0.02 s wait ends on a whole
+    /// frame, two at 60 fps, so it takes about 13 seconds.
     /// </summary>
     IEnumerator crankBloom(Bloom bloom)
     {
